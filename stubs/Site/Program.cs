@@ -1,5 +1,4 @@
-// Stand-in for the Umbraco site and back office that load the ValtaRa package: it runs the
-// package's composers as the site does, signs editors in by name and shows the content dashboards.
+// Stand-in for the Umbraco site and back office that load the ValtaRa package.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,13 +20,12 @@ using Umbraco.Cms.Core.DependencyInjection;
 using Umbraco.Cms.Core.Events;
 using Umbraco.Cms.Core.Manifest;
 using Umbraco.Cms.Core.Notifications;
-using Umbraco.Cms.Core.PropertyEditors;
 using ValtaRa;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Host.UseDefaultServiceProvider(options => options.ValidateOnBuild = false);
 var package = typeof(ValtaRaComposer).Assembly;
-var typeFinder = new TypeFinder(NullLogger<TypeFinder>.Instance, new DefaultUmbracoAssemblyProvider(package, NullLoggerFactory.Instance, null), null);
+var typeFinder = new TypeFinder(NullLogger<TypeFinder>.Instance, new DefaultUmbracoAssemblyProvider(package, NullLoggerFactory.Instance));
 new UmbracoBuilder(builder.Services, builder.Configuration, new TypeLoader(typeFinder, NullLogger<TypeLoader>.Instance, new[] { package }))
     .AddComposers().Build();
 builder.Services.AddSingleton<IManifestParser, ManifestParser>();
@@ -35,22 +33,19 @@ builder.Services.AddControllers().AddApplicationPart(package);
 builder.Services.AddAuthentication(CookieAuthenticationDefaults.AuthenticationScheme).AddCookie(options =>
     options.Events.OnRedirectToLogin = context =>
     {
-        context.Response.StatusCode = StatusCodes.Status401Unauthorized;
+        context.Response.StatusCode = 401;
         return Task.CompletedTask;
     });
 
 var app = builder.Build();
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(AppContext.BaseDirectory, "App_Plugins")), RequestPath = "/App_Plugins" });
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(app.Environment.ContentRootPath, "node_modules", "angular")), RequestPath = "/angular" });
-app.UseAuthentication();
-app.UseAuthorization();
 app.MapControllers();
 
 app.MapPost("/umbraco/login", async (HttpContext context) =>
 {
-    var name = (await context.Request.ReadFormAsync())["username"].ToString();
-    var identity = new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, name) }, CookieAuthenticationDefaults.AuthenticationScheme);
-    await context.SignInAsync(new ClaimsPrincipal(identity));
+    var name = new Claim(ClaimTypes.Name, (await context.Request.ReadFormAsync())["username"].ToString());
+    await context.SignInAsync(new ClaimsPrincipal(new ClaimsIdentity(new[] { name }, CookieAuthenticationDefaults.AuthenticationScheme)));
     return Results.Redirect("/umbraco");
 });
 
@@ -64,10 +59,10 @@ app.MapGet("/umbraco", (HttpContext context, IEventAggregator eventAggregator, I
     var serverVariables = new Dictionary<string, object>();
     eventAggregator.Publish(new ServerVariablesParsingNotification(serverVariables));
     var manifests = manifestParser.GetManifests();
-    return Results.Content("<!DOCTYPE html><html ng-app=\"umbraco\"><head><script src=\"/angular/angular.min.js\"></script>"
+    return Results.Content("<html ng-app=\"umbraco\"><head><script src=\"/angular/angular.min.js\"></script>"
         + $"<script>angular.module(\"umbraco\", []); var Umbraco = {{ Sys: {{ ServerVariables: {JsonConvert.SerializeObject(serverVariables)} }} }};</script>"
-        + string.Concat(manifests.SelectMany(manifest => manifest.Stylesheets).Select(path => $"<link rel=\"stylesheet\" href=\"{path}\">"))
-        + string.Concat(manifests.SelectMany(manifest => manifest.Scripts).Select(path => $"<script src=\"{path}\"></script>"))
+        + string.Concat(manifests.SelectMany(manifest => manifest.Stylesheets).Select(path => $"<link rel=\"stylesheet\" href=\"{path}\">")
+            .Concat(manifests.SelectMany(manifest => manifest.Scripts).Select(path => $"<script src=\"{path}\"></script>")))
         + "</head><body>"
         + string.Concat(dashboards.Where(dashboard => dashboard.Sections.Contains("content")).Select(dashboard => $"<div ng-include=\"'{dashboard.View}'\"></div>"))
         + "</body></html>", "text/html");
@@ -84,11 +79,16 @@ public class ManifestParser : IManifestParser
 
     public ManifestParser(ManifestFilterCollection filters) => _filters = filters;
 
-    public string AppPluginsPath { get; set; } = "App_Plugins";
+    public string AppPluginsPath { get; set; }
 
-    public CompositePackageManifest CombinedManifest => new(Array.Empty<IDataEditor>(), Array.Empty<IDataEditor>(),
-        Array.Empty<GridEditor>(), Array.Empty<ManifestContentAppDefinition>(), GetManifests().SelectMany(manifest => manifest.Dashboards).ToList(),
-        Array.Empty<ManifestSection>(), new Dictionary<BundleOptions, IReadOnlyList<ManifestAssets>>(), new Dictionary<BundleOptions, IReadOnlyList<ManifestAssets>>());
+    public CompositePackageManifest CombinedManifest
+    {
+        get
+        {
+            var assets = new Dictionary<BundleOptions, IReadOnlyList<ManifestAssets>>();
+            return new([], [], [], [], GetManifests().SelectMany(manifest => manifest.Dashboards).ToList(), [], assets, assets);
+        }
+    }
 
     public PackageManifest ParseManifest(string text) => throw new NotSupportedException();
 

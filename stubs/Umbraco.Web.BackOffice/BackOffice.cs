@@ -11,8 +11,7 @@ using Umbraco.Cms.Web.Common.Filters;
 namespace Umbraco.Cms.Web.BackOffice.Controllers
 {
     /// <summary>
-    /// Base of the back office API controllers: signed-in editors only, routed under
-    /// umbraco/backoffice/api, results written as JSON.
+    /// Base of the back office API controllers: signed-in editors only, results written as JSON.
     /// </summary>
     [Authorize]
     [Route("umbraco/backoffice/api/[controller]/[action]")]
@@ -25,7 +24,7 @@ namespace Umbraco.Cms.Web.BackOffice.Controllers
 namespace Umbraco.Cms.Web.Common.Filters
 {
     /// <summary>
-    /// Writes an action's object result as JSON with Newtonsoft.Json, so its attributes control the names.
+    /// Writes an action's object result with Newtonsoft.Json.
     /// </summary>
     public class NewtonsoftJsonResultAttribute : ResultFilterAttribute
     {
@@ -49,7 +48,7 @@ namespace Umbraco.Extensions
     public static class LinkGeneratorExtensions
     {
         /// <summary>
-        /// Returns the address of the controller of the selected action, with the action's name cut off.
+        /// Returns the address of the selected action with the action's name cut off.
         /// </summary>
         public static string? GetUmbracoApiServiceBaseUrl<T>(this LinkGenerator linkGenerator, Expression<Func<T, object?>> methodSelector)
         {
